@@ -1,3 +1,4 @@
+using Assets.Code.Config;
 using com.beltelor.CalroRa.Configuration;
 using com.beltelor.CalroRa.Extensions;
 

@@ -40,13 +40,13 @@ namespace Assets.Code.Configuration {
             // screen.
             var screensParser = new com.beltelor.CalroRa.Configuration.Config.Parser<ScreensEnum>(o => com.beltelor.CalroRa.Configuration.Config.stringParser(o).flatMap(ScreenEnum2.getEnumFromScreenName));
 
-            // Only five values are passed, but the GeneralGameSettings constructor in
-            // Assets.Code.Config takes six in a different order, so this call binds to whatever
-            // overload the namespace in scope supplies.
+            // The six values go in the order of the GeneralGameSettings constructor in
+            // Assets.Code.Config, the no-ads screens third.
             general = defaultGame.getSubConfig("general-settings").mapVal(
                     x => new GeneralGameSettings(
                         x.getBool("always-refresh-banner"),
                         x.getList("show-banner-screens", screensParser).ToImmutableArray(),
+                        x.getList("show-no-ads-screens", screensParser).ToImmutableArray(),
                         x.getList("show-offerwall-screens", screensParser).ToImmutableArray(),
                         x.getBool("start-screen.more-games-enabled"),
                         x.getBool("start-screen.rate-us-enabled")));

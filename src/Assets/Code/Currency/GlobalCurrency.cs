@@ -5,6 +5,7 @@ using com.beltelor.CalroRa.Functional;
 using com.beltelor.CalroRa.Reactive;
 using UnityEngine.UI;
 using com.beltelor.CalroRa.Components.Interfaces;
+using DebugConsole = com.beltelor.CalroRa.Components.DebugConsole;
 
 namespace Assets.Code.Currency
 {

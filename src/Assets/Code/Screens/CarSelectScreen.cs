@@ -78,13 +78,13 @@ namespace Assets.Code.Screens {
       // Config values override the serialized ones only when the config is an FKRsGameConfig.
       // itemsPerPage must stay positive, since paging divides by it.
       foreach (var cfg in F.opt(gameConfig as FKRsGameConfig)) {
-        carousel.SpaceBetweenSelectedAndAdjacentPages = cfg.carSelectCfg.SpaceBetweenSelectedAndAdjacentPages;
-        carousel.SpaceBetweenOtherPages = cfg.carSelectCfg.SpaceBetweenOtherPages;
-        carousel.SelectedPageItemsScale = cfg.carSelectCfg.SelectedPageItemsScale;
-        carousel.OtherPagesItemsScale = cfg.carSelectCfg.OtherPagesItemsScale;
-        carousel.AdjacentToSelectedPageItemsScale = cfg.carSelectCfg.AdjacentToSelectedPageItemsScale;
+        carousel.SpaceBetweenSelectedAndAdjacentPages = cfg.carSelectCfg.spaceBetweenSelectedAndAdjacentPages;
+        carousel.SpaceBetweenOtherPages = cfg.carSelectCfg.spaceBetweenOtherPages;
+        carousel.SelectedPageItemsScale = cfg.carSelectCfg.selectedPageItemsScale;
+        carousel.OtherPagesItemsScale = cfg.carSelectCfg.otherPagesItemsScale;
+        carousel.AdjacentToSelectedPageItemsScale = cfg.carSelectCfg.adjacentToSelectedPageItemsScale;
         carousel.wrapCarouselAround = cfg.carSelectCfg.wrapCarouselAround;
-        itemsPerPage = System.Convert.ToInt32(cfg.carSelectCfg.ItemsPerPage);
+        itemsPerPage = System.Convert.ToInt32(cfg.carSelectCfg.itemsPerPage);
       }
 
       // The key includes the world prefix, so each world remembers its own last car. An empty
@@ -97,7 +97,7 @@ namespace Assets.Code.Screens {
       // With nothing saved, the first unlocked car of the current world is used instead.
       if (lastSku.read.Equals("")) {
         var unlocked = world.currentWorldCarsSkinModels.find(x => x.isUnlocked.value);
-        foreach (var car in unlocked) currentLastSkuIndex = skuToIndex(car.iapData.androidSku);
+        foreach (var car in unlocked) currentLastSkuIndex = skuToIndex(car.prefab.iapData.androidSku);
       }
 
       currentPage = indexToPage(currentLastSkuIndex);

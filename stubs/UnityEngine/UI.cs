@@ -1,0 +1,74 @@
+// Stand-in for UnityEngine.EventSystems and UnityEngine.UI: components as data holders, VertexHelper for mesh effects.
+using System.Collections.Generic;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine {
+  public struct UIVertex {
+    public Vector3 position;
+    public Color32 color;
+  }
+}
+
+namespace UnityEngine.EventSystems {
+  public abstract class UIBehaviour : MonoBehaviour {
+    protected virtual void Awake() { }
+    protected virtual void OnEnable() { }
+    protected virtual void Start() { }
+    protected virtual void OnDisable() { }
+    protected virtual void OnDestroy() { }
+    public virtual bool IsActive() => isActiveAndEnabled;
+  }
+
+  public class EventSystem : UIBehaviour { }
+
+  public class PointerEventData {
+    public PointerEventData(EventSystem eventSystem) { }
+  }
+
+  public interface IEventSystemHandler { }
+  public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+  public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
+  public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+}
+
+namespace UnityEngine.UI {
+  public abstract class Graphic : UIBehaviour { }
+  public abstract class MaskableGraphic : Graphic { }
+
+  public class Text : MaskableGraphic {
+    [SerializeField] string m_Text = "";
+    public virtual string text { get => m_Text; set => m_Text = value ?? ""; }
+  }
+
+  public class Image : MaskableGraphic { }
+  public class Selectable : UIBehaviour { }
+  public class Button : Selectable { }
+
+  public abstract class BaseMeshEffect : UIBehaviour {
+    public abstract void ModifyMesh(VertexHelper vh);
+  }
+
+  public class VertexHelper {
+    readonly List<UIVertex> verts = new List<UIVertex>();
+    readonly List<int> indices = new List<int>();
+
+    public int currentVertCount => verts.Count;
+    public int currentIndexCount => indices.Count;
+    public void AddVert(UIVertex v) => verts.Add(v);
+    public void AddTriangle(int idx0, int idx1, int idx2) { indices.Add(idx0); indices.Add(idx1); indices.Add(idx2); }
+    public void PopulateUIVertex(ref UIVertex vertex, int i) => vertex = verts[i];
+    public void Clear() { verts.Clear(); indices.Clear(); }
+
+    // Clears the stream, then one vertex per index.
+    public void GetUIVertexStream(List<UIVertex> stream) {
+      stream.Clear();
+      foreach (var i in indices) stream.Add(verts[i]);
+    }
+
+    // Replaces the contents: vertex i gets index i.
+    public void AddUIVertexTriangleStream(List<UIVertex> verts) {
+      Clear();
+      for (var i = 0; i < verts.Count; i++) { this.verts.Add(verts[i]); indices.Add(i); }
+    }
+  }
+}
