@@ -17,7 +17,10 @@ using UnityStandIn;
 public static class Program {
   const float frameTime = 0.1f;
 
-  public static void Main() {
+  /// <summary>
+  /// The geocoding service's URL may be given; else one is started on 127.0.0.1.
+  /// </summary>
+  public static void Main(string[] args) {
     var scene = new DemoScene();
     Engine.frame(frameTime);
     var loader = scene.loader;
@@ -85,6 +88,7 @@ public static class Program {
 
     Console.WriteLine($"GA received: {string.Join(", ", loader.gaClient.received)}");
     Console.WriteLine($"Firebase received: {string.Join(", ", loader.firebaseClient.received)}");
+    Services.run(args.FirstOrDefault());
   }
 
   static void printPages(DemoScene scene) {

@@ -36,24 +36,24 @@ public class CarSelectTests : GameTest {
   [Fact]
   public void pagesTheWorldsCarsAndRemembersTheUnlockedCarPicked() {
     var s = start();
-    Assert.Equal(new[] { "Jeep", "Buggy", "Truck*", "Van*" }, titles(s, 0));
-    Assert.Equal(new[] { "Bus*", "Quad*" }, titles(s, 1));
-    Assert.Equal((0, "backwards"), (page(s), popUp(s)));
+    Assert.Equal(new[] { "Buggy*", "Bus*", "Jeep*", "Quad*" }, titles(s, 0));
+    Assert.Equal(new[] { "Truck", "Van" }, titles(s, 1));
+    // Nothing saved yet: it opens on the page of the world's first unlocked car.
+    Assert.Equal((1, "backwards"), (page(s), popUp(s)));
     click(s, "nextButton");
-    Assert.Equal((1, "forward"), (page(s), popUp(s)));
+    Assert.Equal((0, "forward"), (page(s), popUp(s)));
     click(s, "prevButton");
     click(s, "prevButton");
-    Assert.Equal(1, page(s));
+    Assert.Equal(0, page(s));
     Assert.Equal(new[] { "Car next button", "Car prev button", "Car prev button" },
       s.loader.gaClient.received.Select(e => e.ToString()).Where(e => e.StartsWith("GAEvent[ui_button_click")).Select(e => e[33..^1]));
     s.loader.worldModels[0].carsSkinModels[4].isUnlocked.value = true;
-    Assert.Equal(new[] { "Bus", "Quad*" }, titles(s, 1));
-    click(buttons(s, 1)[0].gameObject);
+    Assert.Equal(new[] { "Buggy*", "Bus", "Jeep*", "Quad*" }, titles(s, 0));
+    click(buttons(s, 0)[1].gameObject);
     Assert.Equal(new[] { "Bus" }, picked);
     Engine.reset();
     s = startScene();
-    Assert.Equal(new[] { "Bus*", "Quad*" }, titles(s, 1));
-    Assert.Equal(1, page(s));
+    Assert.Equal(0, page(s));
   }
 
   [Fact]
@@ -84,17 +84,18 @@ public class CarSelectTests : GameTest {
   [Fact]
   public void aClickOnAnotherPageScrollsOnlyUnlockedCarsAreRememberedAndEnablingRebuilds() {
     var s = start();
-    var quad = buttons(s, 1)[1].gameObject;
+    var quad = buttons(s, 0)[3].gameObject;
     click(quad);
-    Assert.Equal(1, page(s));
+    Assert.Equal(0, page(s));
     Assert.Empty(picked);
     click(quad);
     Assert.Equal(new[] { "Quad" }, picked);
-    s.loader.worldModels[0].carsSkinModels[4].isUnlocked.value = true;
+    var oldPage = carousel(s).elements[0];
     s.carSelect.disable();
     s.carSelect.enable();
-    Assert.Equal(0, page(s));
-    Assert.Equal(new[] { "Jeep", "Buggy", "Bus", "Truck*" }, titles(s, 0));
+    Assert.Equal(1, page(s));
+    Assert.NotSame(oldPage, carousel(s).elements[0]);
+    Assert.Equal(new[] { "Buggy*", "Bus*", "Jeep*", "Quad*" }, titles(s, 0));
   }
 
   [Fact]
@@ -108,12 +109,10 @@ public class CarSelectTests : GameTest {
     Assert.Empty(picked);
     Assert.Contains(logs, l => l.StartsWith("Warning: [WARN] Can't pick random car"));
     models[0].isUnlocked.value = true;
-    click(s, "nextButton");
-    frames(3);
     click(random);
     Assert.Equal(0, page(s));
     frames(3);
-    var jeep = buttons(s, 0)[0].transform;
+    var jeep = buttons(s, 0)[2].transform;
     Assert.Equal(0.9f, jeep.localScale.x);
     Assert.Empty(picked);
     frames(6);

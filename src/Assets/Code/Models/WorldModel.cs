@@ -20,10 +20,10 @@ namespace Assets.Code.Models {
     }
 
     /// <summary>
-    /// Unlocked cars first, each group in the binding's order.
+    /// The cars in the order of their titles.
     /// </summary>
     public ImmutableArray<CarsSkinModel> getSortedCarsSkinModels() =>
-      carsSkinModels.OrderBy(c => !c.isUnlocked.value).ToImmutableArray();
+      carsSkinModels.OrderBy(c => c.prefab.iapData.defaultLanguageListing.title, System.StringComparer.Ordinal).ToImmutableArray();
 
     public int getCompletedAchievements(LevelId levelId) =>
       PrefVal.player.integer($"{binding.prefix}|completed|{levelId.index}", 0).read;
