@@ -6,7 +6,6 @@ namespace DG.Tweening {
     public string id = "";
     // null until played, then "forward" or "backwards".
     public string lastDirection { get; internal set; }
-    public bool isBackwards => lastDirection == "backwards";
   }
 
   public static class DOTween {

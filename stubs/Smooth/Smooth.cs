@@ -3,16 +3,14 @@ using System.Collections.Generic;
 
 namespace Smooth.Pools {
   public class Pool<T> {
-    readonly Stack<T> free = new Stack<T>();
     readonly System.Func<T> create;
-    readonly System.Action<T> reset;
-    public Pool(System.Func<T> create, System.Action<T> reset) { this.create = create; this.reset = reset; }
-    public T Borrow() => free.Count > 0 ? free.Pop() : create();
-    public void Release(T value) { reset(value); free.Push(value); }
+    public Pool(System.Func<T> create) { this.create = create; }
+    // Nothing is given back to the pool here, so each borrow creates a new value.
+    public T Borrow() => create();
   }
 
   public static class ListPool<T> {
-    public static Pool<List<T>> Instance { get; } = new Pool<List<T>>(() => new List<T>(), l => l.Clear());
+    public static Pool<List<T>> Instance { get; } = new Pool<List<T>>(() => new List<T>());
   }
 }
 

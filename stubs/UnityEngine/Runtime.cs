@@ -70,8 +70,6 @@ namespace UnityEngine {
     public static void SetInt(string key, int value) => data[key] = value;
     public static string GetString(string key, string defaultValue = "") => data.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
     public static void SetString(string key, string value) => data[key] = value;
-    public static bool HasKey(string key) => data.ContainsKey(key);
-    public static void DeleteKey(string key) => data.Remove(key);
     public static void Save() => File.WriteAllText(file, JsonSerializer.Serialize(data));
   }
 
@@ -97,7 +95,6 @@ namespace UnityEngine {
     readonly CancellationTokenSource cts = new CancellationTokenSource();
     volatile bool done;
     string _text = "", _error;
-    byte[] _bytes = new byte[0];
 
     public WWW(string url) {
       this.url = url;
@@ -107,7 +104,6 @@ namespace UnityEngine {
     async Task fetch() {
       try {
         using (var resp = await client.GetAsync(url, cts.Token)) {
-          _bytes = await resp.Content.ReadAsByteArrayAsync();
           _text = await resp.Content.ReadAsStringAsync();
           if ((int) resp.StatusCode >= 400) _error = (int) resp.StatusCode + " " + resp.ReasonPhrase;
         }
@@ -120,7 +116,6 @@ namespace UnityEngine {
     public string url { get; }
     public bool isDone => done;
     public string text => done ? _text : "";
-    public byte[] bytes => done ? _bytes : new byte[0];
     public string error => done ? _error : null;
     public void Dispose() => cts.Cancel();
   }

@@ -52,8 +52,6 @@ namespace UnityEngine.UI {
     readonly List<UIVertex> verts = new List<UIVertex>();
     readonly List<int> indices = new List<int>();
 
-    public int currentVertCount => verts.Count;
-    public int currentIndexCount => indices.Count;
     public void AddVert(UIVertex v) => verts.Add(v);
     public void AddTriangle(int idx0, int idx1, int idx2) { indices.Add(idx0); indices.Add(idx1); indices.Add(idx2); }
     public void PopulateUIVertex(ref UIVertex vertex, int i) => vertex = verts[i];

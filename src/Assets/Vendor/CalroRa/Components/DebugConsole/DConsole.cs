@@ -8,14 +8,12 @@ namespace com.beltelor.CalroRa.Components.DebugConsole {
     public event Act<DConsole> onShow;
     readonly Dictionary<string, System.Action> commands = new Dictionary<string, System.Action>();
 
-    // Names as "prefix/name".
-    public IEnumerable<string> commandNames => commands.Keys;
-
     public void show() {
       commands.Clear();
       onShow?.Invoke(this);
     }
 
+    // Runs the command registered as "prefix/name".
     public bool run(string name) {
       if (!commands.TryGetValue(name, out var action)) return false;
       action();
