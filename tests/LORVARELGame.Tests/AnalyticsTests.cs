@@ -50,7 +50,7 @@ public class AnalyticsTests : GameTest {
 
   [Fact]
   public void anInvalidFirebaseEventIsNotSentAndItsErrorsAreOneWarning() {
-    real(new string[0], new[] { "google_bad-name" }).report(new FbOnly("google_bad-name"), false);
+    Assert.False(real(new string[0], new[] { "google_bad-name" }).reportInternal(new FbOnly("google_bad-name"), false).firebaseSubmitted);
     Assert.Empty(fb.received);
     var warning = Assert.Single(logs, l => l.StartsWith("Warning"));
     Assert.Contains("must start with a letter", warning);

@@ -55,8 +55,7 @@ namespace com.beltelor.LORVARELGame.Analytics {
       }
       if (skipWhitelist || isWhitelisted("firebase", settings.firebaseWhitelist.value, data.eventName)) {
         foreach (var firebaseEvent in F.opt(data as IFirebaseEvent)) {
-          firebaseSubmitted = true;
-          this.firebaseEvent(firebaseEvent);
+          firebaseSubmitted = this.firebaseEvent(firebaseEvent);
         } 
       }
       return new Report(gaSubmitted, firebaseSubmitted);
@@ -76,7 +75,7 @@ namespace com.beltelor.LORVARELGame.Analytics {
 
     internal void gaEvent(IConvertableToGA data) => data.submit(gaClient);
     
-    internal void firebaseEvent(IFirebaseEvent data) {
+    internal bool firebaseEvent(IFirebaseEvent data) {
       var eventE = FirebaseEvent.a(data.eventName, data.firebaseParams());
       if (Log.isDebug) Log.rdebug($"Firebase event: {eventE}");
       
@@ -84,12 +83,13 @@ namespace com.beltelor.LORVARELGame.Analytics {
       // below.
       foreach (var firebaseEvent in eventE.rightValue) {
         firebaseClient.logEvent(firebaseEvent);
-        return;
+        return true;
       }
 
       // Joins every conversion error with newlines into one warning.
       var msg = eventE.leftOrThrow.mkString("\n", null);
       if (Log.isWarn) Log.warn($"{nameof(LORVARELAnalytics)} firebase:\n{msg}");
+      return false;
     }
   }
 }
