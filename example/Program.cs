@@ -102,8 +102,7 @@ public static class Program {
 
   static Assets.Code.UI.Carousel carousel(CarSelectScreen screen) => field<Assets.Code.UI.Carousel>(screen, "carousel");
 
-  static T field<T>(object o, string name) =>
-    (T) o.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(o);
+  static T field<T>(object o, string name) => DemoScene.field<T>(o, name);
 
   static void click(GameObject go) { Engine.click(go); frames(1); }
 

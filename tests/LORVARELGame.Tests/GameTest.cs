@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using UnityStandIn;
 using Xunit;
@@ -41,13 +40,7 @@ public abstract class GameTest : IDisposable {
   /// <summary>
   /// Reads a field the scene sets up but the class keeps to itself.
   /// </summary>
-  protected static T field<T>(object o, string name) {
-    for (var t = o.GetType(); t != null; t = t.BaseType) {
-      var f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-      if (f != null) return (T) f.GetValue(o);
-    }
-    throw new MissingFieldException(o.GetType().Name, name);
-  }
+  protected static T field<T>(object o, string name) => DemoScene.field<T>(o, name);
 
   public void Dispose() {
     Application.logMessageReceived -= onLog;
