@@ -41,7 +41,9 @@ public static class Services {
     var order = emitter.startIndex.GetEnumerator(emitter);
     Console.WriteLine("Interstitial networks: " + string.Join(", ", Enumerable.Range(0, 7).Select(_ => { order.MoveNext(); return order.Current.name(); })));
 
-    using (var server = geocodingUrl == null ? serveGeocoding(out geocodingUrl) : null) {
+    // With no URL given, a geocoding service on 127.0.0.1 answers for the caller's address; other paths are not found.
+    using (var server = geocodingUrl == null ? serve(r => (r.Url.AbsolutePath == "/" ? 200 : 404,
+      $"\"{r.RemoteEndPoint.Address}\",\"US\",\"California\",\"Beverly Hills\",\"34.09\",\"-118.41\",\"90210\""), out geocodingUrl) : null) {
       foreach (var url in new[] { geocodingUrl, geocodingUrl + "missing" }) {
         var f = Geocoder.geocode(url, Duration.fromSeconds(5));
         while (!f.isCompleted) { Engine.frame(0.1f); Thread.Sleep(10); }
@@ -61,10 +63,10 @@ public static class Services {
   }
 
   /// <summary>
-  /// A geocoding service on 127.0.0.1 that answers for the caller's address; other paths are not
-  /// found.
+  /// An HTTP server on a free 127.0.0.1 port. answer gives each request's status and body, or null
+  /// to leave it unanswered.
   /// </summary>
-  static HttpListener serveGeocoding(out string url) {
+  public static HttpListener serve(Func<HttpListenerRequest, (int status, string body)?> answer, out string url) {
     var probe = new TcpListener(IPAddress.Loopback, 0);
     probe.Start();
     url = $"http://127.0.0.1:{((IPEndPoint) probe.LocalEndpoint).Port}/";
@@ -76,8 +78,10 @@ public static class Services {
       try {
         for (;;) {
           var c = server.GetContext();
-          c.Response.StatusCode = c.Request.Url.AbsolutePath == "/" ? 200 : 404;
-          c.Response.OutputStream.Write(Encoding.UTF8.GetBytes($"\"{c.Request.RemoteEndPoint.Address}\",\"US\",\"California\",\"Beverly Hills\",\"34.09\",\"-118.41\",\"90210\""));
+          var a = answer(c.Request);
+          if (a == null) continue;
+          c.Response.StatusCode = a.Value.status;
+          c.Response.OutputStream.Write(Encoding.UTF8.GetBytes(a.Value.body));
           c.Response.Close();
         }
       } catch (Exception) { }

@@ -1,7 +1,5 @@
 using System;
 using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.Threading;
 using com.beltelor.CalroRa.Concurrent;
 using com.beltelor.CalroRa.Data;
@@ -12,28 +10,8 @@ using Xunit;
 
 public class GeocodingTests : GameTest {
   // Answers each request with its decoded query as the body; no query is a 404, "?slow" gets no answer.
-  static HttpListener serve(out string url) {
-    var probe = new TcpListener(IPAddress.Loopback, 0);
-    probe.Start();
-    url = $"http://127.0.0.1:{((IPEndPoint) probe.LocalEndpoint).Port}/";
-    probe.Stop();
-    var server = new HttpListener();
-    server.Prefixes.Add(url);
-    server.Start();
-    new Thread(() => {
-      try {
-        for (;;) {
-          var c = server.GetContext();
-          var q = c.Request.Url.Query;
-          if (q == "?slow") continue;
-          c.Response.StatusCode = q == "" ? 404 : 200;
-          c.Response.OutputStream.Write(Encoding.UTF8.GetBytes(Uri.UnescapeDataString(q.TrimStart('?'))));
-          c.Response.Close();
-        }
-      } catch (Exception) { }
-    }) { IsBackground = true }.Start();
-    return server;
-  }
+  static HttpListener serve(out string url) => Services.serve(r => r.Url.Query == "?slow" ? null
+    : (r.Url.Query == "" ? 404 : 200, Uri.UnescapeDataString(r.Url.Query.TrimStart('?'))), out url);
 
   static Either<GeocodingError, GeocoderServiceResult> geocode(string url, float timeout = 100) {
     var f = Geocoder.geocode(url, Duration.fromSeconds(timeout));
