@@ -14,7 +14,5 @@ namespace System {
       EqualityComparer<P1>.Default.Equals(_1, t._1) && EqualityComparer<P2>.Default.Equals(_2, t._2);
     public override bool Equals(object o) => o is Tpl<P1, P2> && Equals((Tpl<P1, P2>) o);
     public override int GetHashCode() => (17 * 29 + EqualityComparer<P1>.Default.GetHashCode(_1)) * 29 + EqualityComparer<P2>.Default.GetHashCode(_2);
-    public static bool operator ==(Tpl<P1, P2> a, Tpl<P1, P2> b) => a.Equals(b);
-    public static bool operator !=(Tpl<P1, P2> a, Tpl<P1, P2> b) => !a.Equals(b);
   }
 }

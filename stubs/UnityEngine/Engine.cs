@@ -6,9 +6,6 @@ using UnityEngine.EventSystems;
 
 namespace UnityStandIn {
   public static class Engine {
-    public static string persistentDataPath { get => Application.persistentDataPath; set => Application.dataPath = value; }
-    public static bool isEditor { get => Application.editor; set => Application.editor = value; }
-
     static List<MonoBehaviour> behaviours() {
       var l = new List<MonoBehaviour>();
       foreach (var g in GameObject.all.ToArray()) foreach (var c in g.comps) if (c is MonoBehaviour b) l.Add(b);
@@ -61,15 +58,5 @@ namespace UnityStandIn {
     // An asset outside the scene: no messages for it or its children; Instantiate of it makes scene objects.
     // Call it before adding components, or they get Awake/OnEnable as scene objects.
     public static void makePrefab(GameObject go) => go.prefab = true;
-
-    // Forgets every object, resets Time and drops the in-memory PlayerPrefs (unsaved values are lost).
-    public static void reset() {
-      foreach (var g in GameObject.all) { g.destroyed = true; foreach (var c in g.comps) c.destroyed = true; }
-      GameObject.all.Clear();
-      UnityEngine.Object.pending.Clear();
-      Time.time = Time.deltaTime = 0;
-      Time.fixedDeltaTime = 0.02f;
-      PlayerPrefs.cache = null;
-    }
   }
 }

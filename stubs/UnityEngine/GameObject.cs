@@ -10,27 +10,15 @@ namespace UnityEngine {
     public GameObject gameObject => go;
     public Transform transform => go.transform;
     public override string name { get => go.name; set => go.name = value; }
-    public string tag { get => go.tag; set => go.tag = value; }
-    public bool CompareTag(string tag) => go.CompareTag(tag);
     public T GetComponent<T>() => go.GetComponent<T>();
     public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
     public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
     public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) => go.GetComponentsInChildren(includeInactive, result);
     public void SendMessage(string methodName, object value = null) => go.SendMessage(methodName, value);
-    public void BroadcastMessage(string methodName, object value = null) => go.BroadcastMessage(methodName, value);
   }
 
   public class Behaviour : Component {
-    internal bool en = true;
-    public bool enabled {
-      get => en;
-      set {
-        if (en == value) return;
-        en = value;
-        if (this is MonoBehaviour b && go != null && go.live) { if (value) b.wake(); else b.sleep(); }
-      }
-    }
-    public bool isActiveAndEnabled => en && go.activeInHierarchy;
+    public bool isActiveAndEnabled => go.activeInHierarchy;
   }
 
   public class MonoBehaviour : Behaviour {
@@ -56,7 +44,7 @@ namespace UnityEngine {
 
     internal void wake() {
       if (!awoken) { awoken = true; call("Awake"); }
-      if (en && !on && !destroyed && go.live) { on = true; call("OnEnable"); }
+      if (!on && !destroyed && go.live) { on = true; call("OnEnable"); }
     }
 
     internal void sleep() { if (on) { on = false; call("OnDisable"); } }
@@ -72,7 +60,6 @@ namespace UnityEngine {
     public Transform transform { get; }
     public GameObject gameObject => this;
 
-    public GameObject() : this("New Game Object") { }
     public GameObject(string name) {
       this.name = name;
       transform = new Transform { go = this };

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine maths: Vector2, Vector3, Quaternion, Mathf, LayerMask, Color32, Bounds, Random.
+// Stand-in for UnityEngine maths: Vector2, Vector3, Quaternion, Mathf, LayerMask, Bounds, Random.
 using System;
 
 namespace UnityEngine {
@@ -20,7 +20,6 @@ namespace UnityEngine {
   [Serializable] public struct Vector3 {
     public float x, y, z;
     public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-    public static Vector3 zero => new Vector3(0, 0, 0);
     public static Vector3 one => new Vector3(1, 1, 1);
     public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
     public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
@@ -77,25 +76,15 @@ namespace UnityEngine {
     public static float Clamp01(float value) => Clamp(value, 0f, 1f);
     public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
     public static float Abs(float f) => Math.Abs(f);
-    public static int Abs(int value) => Math.Abs(value);
     public static float Min(float a, float b) => a < b ? a : b;
-    public static int Min(int a, int b) => a < b ? a : b;
     public static float Max(float a, float b) => a > b ? a : b;
-    public static int Max(int a, int b) => a > b ? a : b;
-    public static float Sqrt(float f) => (float) Math.Sqrt(f);
     public static float Atan2(float y, float x) => (float) Math.Atan2(y, x);
   }
 
   [Serializable] public struct LayerMask {
     [SerializeField] int m_Mask;
-    public int value { get => m_Mask; set => m_Mask = value; }
     public static implicit operator int(LayerMask mask) => mask.m_Mask;
     public static implicit operator LayerMask(int intVal) => new LayerMask { m_Mask = intVal };
-  }
-
-  [Serializable] public struct Color32 {
-    public byte r, g, b, a;
-    public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
   }
 
   [Serializable] public struct Bounds {
@@ -103,10 +92,6 @@ namespace UnityEngine {
     public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
   }
 
-  public static class Random {
-    static readonly System.Random rng = new System.Random();
-    public static float value => (float) rng.NextDouble();
-    public static int Range(int minInclusive, int maxExclusive) => minInclusive < maxExclusive ? rng.Next(minInclusive, maxExclusive) : minInclusive;
-    public static float Range(float minInclusive, float maxInclusive) => minInclusive + (maxInclusive - minInclusive) * value;
-  }
+  // Only named by the game's using aliases.
+  public static class Random { }
 }

@@ -81,7 +81,6 @@ namespace UnityEngine {
         if (comp == st) continue;
         var n = (Component) Activator.CreateInstance(comp.GetType(), true);
         n.go = c;
-        if (comp is Behaviour b) ((Behaviour) n).en = b.en;
         c.comps.Add(n);
         map[comp] = n;
         pairs.Add((comp, n));

@@ -90,9 +90,8 @@ namespace UnityEngine {
   }
 
   // A real HTTP GET started in the constructor; the result is published when done.
-  public class WWW : IDisposable {
+  public class WWW {
     static readonly HttpClient client = new HttpClient();
-    readonly CancellationTokenSource cts = new CancellationTokenSource();
     volatile bool done;
     string _text = "", _error;
 
@@ -103,7 +102,7 @@ namespace UnityEngine {
 
     async Task fetch() {
       try {
-        using (var resp = await client.GetAsync(url, cts.Token)) {
+        using (var resp = await client.GetAsync(url)) {
           _text = await resp.Content.ReadAsStringAsync();
           if ((int) resp.StatusCode >= 400) _error = (int) resp.StatusCode + " " + resp.ReasonPhrase;
         }
@@ -117,6 +116,5 @@ namespace UnityEngine {
     public bool isDone => done;
     public string text => done ? _text : "";
     public string error => done ? _error : null;
-    public void Dispose() => cts.Cancel();
   }
 }

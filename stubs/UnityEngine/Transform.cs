@@ -13,8 +13,6 @@ namespace UnityEngine {
     public Vector3 localScale { get; set; } = Vector3.one;
     public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
     public Transform parent => _parent;
-    public int childCount => children.Count;
-    public Transform GetChild(int index) => children[index];
 
     public Vector3 position {
       get => _parent == null ? localPosition : _parent.toWorld(localPosition);

@@ -3,19 +3,12 @@ using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine {
-  public struct UIVertex {
-    public Vector3 position;
-    public Color32 color;
-  }
+  public struct UIVertex { }
 }
 
 namespace UnityEngine.EventSystems {
   public abstract class UIBehaviour : MonoBehaviour {
-    protected virtual void Awake() { }
     protected virtual void OnEnable() { }
-    protected virtual void Start() { }
-    protected virtual void OnDisable() { }
-    protected virtual void OnDestroy() { }
     public virtual bool IsActive() => isActiveAndEnabled;
   }
 
@@ -52,9 +45,6 @@ namespace UnityEngine.UI {
     readonly List<UIVertex> verts = new List<UIVertex>();
     readonly List<int> indices = new List<int>();
 
-    public void AddVert(UIVertex v) => verts.Add(v);
-    public void AddTriangle(int idx0, int idx1, int idx2) { indices.Add(idx0); indices.Add(idx1); indices.Add(idx2); }
-    public void PopulateUIVertex(ref UIVertex vertex, int i) => vertex = verts[i];
     public void Clear() { verts.Clear(); indices.Clear(); }
 
     // Clears the stream, then one vertex per index.

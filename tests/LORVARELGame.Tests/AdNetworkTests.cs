@@ -29,7 +29,7 @@ public class AdNetworkTests : GameTest {
     var e = apply(-1);
     Assert.Equal(new[] { AdMob, UnityAds }, Enumerable.Range(0, 60).Select(_ => emit(e).First()).Distinct().OrderBy(n => n));
     var bad = cfg(0, "nope");
-    Assert.True(bad.tryRead(() => AdNetworkEmitter.apply(AdNetworkEmitter.Type.Banner, bad)).isLeft);
+    Assert.False(bad.tryRead(() => AdNetworkEmitter.apply(AdNetworkEmitter.Type.Banner, bad)).isRight);
     Assert.Equal(new[] { true, true, true, false }, new[] { AdMob, UnityAds, Vungle, AppLovin }.Select(e.networkEnabled));
     Assert.Equal("superawesome-video", SuperAwesomeVideo.name());
     Assert.Equal(Enum.GetValues<AdNetwork>(), AdNetworkNames.map.Select(kv => AdNetworkNames.map[kv.Value]).OrderBy(n => n));

@@ -31,7 +31,7 @@ public class AnalyticsTests : GameTest {
     loader.analytics.report(new AE_UIButtonClick("Play"));
     Assert.Equal("GAEvent[ui_button_click, action: Play]", loader.gaClient.received.Last().ToString());
     Assert.Equal("FirebaseEvent[ui_button_click: button_name=Play]", loader.firebaseClient.received.Last().ToString());
-    Engine.isEditor = true;
+    UnityEngine.Application.editor = true;
     loader.analytics.report(new AE_UIButtonClick("Back"));
     Assert.DoesNotContain(loader.gaClient.received.Concat<object>(loader.firebaseClient.received), e => e.ToString().Contains("Back"));
   }
@@ -65,7 +65,7 @@ public class AnalyticsTests : GameTest {
     foreach (var e in new IAnalyticsEvent[] {
       new AE_BatchRedeem("C1", F.none<string>()), new AE_BatchRedeem("C2", F.some(err)),
       new AE_BatchRestore(F.none<string>()), new AE_BatchRestore(F.some("e")),
-      new Fetch("main", Either<Fail, Fetch.Data>.Right(new Fetch.Data(src, Duration.fromMillis(250)))),
+      new Fetch("main", Either<Fail, Fetch.Data>.Right(new Fetch.Data(src, Duration.fromSeconds(0.25f)))),
       new Fetch("main", Either<Fail, Fetch.Data>.Left(new Fail("x"))),
       new AE_Loader_ReportConfigState("m", F.none<Either<Fail, ConfigJsonWithSource>>(), false),
       new AE_Loader_ReportConfigState("m", F.some(Either<Fail, ConfigJsonWithSource>.Left(new Fail("x"))), true),

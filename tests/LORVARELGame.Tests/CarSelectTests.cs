@@ -51,7 +51,7 @@ public class CarSelectTests : GameTest {
     Assert.Equal(new[] { "Buggy*", "Bus", "Jeep*", "Quad*" }, titles(s, 0));
     click(buttons(s, 0)[1].gameObject);
     Assert.Equal(new[] { "Bus" }, picked);
-    Engine.reset();
+    resetEngine();
     s = startScene();
     Assert.Equal(0, page(s));
   }
@@ -66,13 +66,13 @@ public class CarSelectTests : GameTest {
     var desert = s.loader.worlds[1];
     desert.cars = Enumerable.Repeat(desert.cars[0], 51).ToArray();
     Engine.frame(0.1f);
-    Assert.Equal(new[] { 5, 1 }, carousel(s).elements.Select(e => e.transform.childCount));
+    Assert.Equal(new[] { 5, 1 }, carousel(s).elements.Select(e => e.GetComponentsInChildren<CarButtonLockable>(true).Length));
     var bar = field<BlockBar>(screen(s), "pagination");
     Assert.Equal(2u, bar.maxActions);
     Assert.Equal((100f, 0.8f), (carousel(s).elements[1].transform.localPosition.x, carousel(s).elements[1].transform.localScale.x));
     click(s, "prevButton");
     Assert.Equal(0, page(s));
-    click(bar.transform.GetChild(1).gameObject);
+    click(field<List<GameObject>>(bar, "blocks")[1]);
     Assert.Equal((1, 2), (page(s), bar.activeActions));
     click(s, "nextButton");
     Assert.Equal(1, page(s));

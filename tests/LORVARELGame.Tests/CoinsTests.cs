@@ -1,6 +1,5 @@
 using com.beltelor.CalroRa.Components.DebugConsole;
 using UnityEngine;
-using UnityStandIn;
 using Xunit;
 
 public class CoinsTests : GameTest {
@@ -23,7 +22,7 @@ public class CoinsTests : GameTest {
     Assert.NotEqual("200", coins.currencyText.text);
     frames(1);
     Assert.Equal("200", coins.currencyText.text);
-    Engine.reset();
+    resetEngine();
     Assert.Equal("200", startScene().currency.currencyText.text);
   }
 

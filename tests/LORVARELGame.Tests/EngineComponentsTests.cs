@@ -45,7 +45,7 @@ public class EngineComponentsTests : GameTest {
     var joint = wheel.wheelJoint;
     var emission = wheel.mudParticles.emission;
     void step(int layer) {
-      joint.SendMessage("OnCollisionEnter2D", new Collision2D(new GameObject { layer = layer }, new ContactPoint2D(new Vector2(3, 1), new Vector2(-1, 0))));
+      joint.SendMessage("OnCollisionEnter2D", new Collision2D(new GameObject("Ground") { layer = layer }, new ContactPoint2D(new Vector2(3, 1), new Vector2(-1, 0))));
       Engine.fixedStep();
     }
     joint.jointSpeed = -200;
@@ -96,27 +96,24 @@ public class EngineComponentsTests : GameTest {
     Assert.Equal(2, dirt());
   }
 
-  class Shift : GradientBase {
-    public override void ModifyVertices(List<UIVertex> l) {
-      for (var i = 0; i < l.Count; i++) l[i] = new UIVertex { position = l[i].position + Vector3.one };
-    }
+  class DropFirstTriangle : GradientBase {
+    public override void ModifyVertices(List<UIVertex> l) => l.RemoveRange(0, 3);
   }
 
   [Fact]
   public void onlyAnActiveMeshEffectSendsTheVertexStreamThroughModifyVertices() {
     var vh = new VertexHelper();
-    for (var x = 0; x < 3; x++) vh.AddVert(new UIVertex { position = new Vector3(x, 0, 0) });
-    vh.AddTriangle(2, 1, 0);
-    var fx = new GameObject("Label").AddComponent<Shift>();
-    var v = new UIVertex();
+    vh.AddUIVertexTriangleStream(new List<UIVertex>(new UIVertex[6]));
+    var fx = new GameObject("Label").AddComponent<DropFirstTriangle>();
+    var stream = new List<UIVertex>();
     fx.gameObject.SetActive(false);
     fx.ModifyMesh(vh);
-    vh.PopulateUIVertex(ref v, 0);
-    Assert.Equal(0, v.position.x);
+    vh.GetUIVertexStream(stream);
+    Assert.Equal(6, stream.Count);
     fx.gameObject.SetActive(true);
     fx.ModifyMesh(vh);
-    vh.PopulateUIVertex(ref v, 0);
-    Assert.Equal("(3.0, 1.0, 1.0)", v.position.ToString());
+    vh.GetUIVertexStream(stream);
+    Assert.Equal(3, stream.Count);
   }
 
   [Fact]

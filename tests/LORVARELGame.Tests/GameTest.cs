@@ -16,10 +16,22 @@ public abstract class GameTest : IDisposable {
   protected readonly string dataDir = Path.Combine(Path.GetTempPath(), "lorvarel-test-" + Guid.NewGuid().ToString("N"));
 
   protected GameTest() {
-    Engine.reset();
-    Engine.persistentDataPath = dataDir;
-    Engine.isEditor = false;
+    resetEngine();
+    Application.dataPath = dataDir;
+    Application.editor = false;
     Application.logMessageReceived += onLog;
+  }
+
+  /// <summary>
+  /// Forgets every object, resets Time and drops the in-memory PlayerPrefs, as a new run of the game.
+  /// </summary>
+  protected static void resetEngine() {
+    foreach (var g in GameObject.all) { g.destroyed = true; foreach (var c in g.comps) c.destroyed = true; }
+    GameObject.all.Clear();
+    UnityEngine.Object.pending.Clear();
+    Time.time = Time.deltaTime = 0;
+    Time.fixedDeltaTime = 0.02f;
+    PlayerPrefs.cache = null;
   }
 
   void onLog(string condition, string stackTrace, LogType type) => logs.Add($"{type}: {condition}");
@@ -44,7 +56,7 @@ public abstract class GameTest : IDisposable {
 
   public void Dispose() {
     Application.logMessageReceived -= onLog;
-    Engine.reset();
+    resetEngine();
     if (Directory.Exists(dataDir)) Directory.Delete(dataDir, true);
     Assert.DoesNotContain(logs, l => l.StartsWith("Exception"));
   }

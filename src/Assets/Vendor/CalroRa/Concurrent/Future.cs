@@ -35,12 +35,6 @@ namespace com.beltelor.CalroRa.Concurrent {
       return p.future;
     }
 
-    public Future<B> flatMap<B>(Fn<A, Future<B>> f) {
-      var p = new Promise<B>();
-      onComplete(a => f(a).onComplete(p.complete));
-      return p.future;
-    }
-
     public static Future<A> successful(A a) {
       var f = new Future<A>();
       f.complete(a);

@@ -34,6 +34,7 @@ namespace com.beltelor.CalroRa.Configuration {
         }
       }
       catch (JsonException e) { return Either<string, IConfig>.Left(e.Message); }
+      catch (ArgumentException e) { return Either<string, IConfig>.Left(e.Message); }
     }
 
     static object convert(JsonElement e) {

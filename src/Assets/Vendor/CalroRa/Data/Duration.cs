@@ -5,7 +5,6 @@ namespace com.beltelor.CalroRa.Data {
     public Duration(int millis) { this.millis = millis; }
 
     public static Duration fromSeconds(float seconds) => new Duration((int) System.Math.Round(seconds * 1000));
-    public static Duration fromMillis(int millis) => new Duration(millis);
 
     public float seconds => millis / 1000f;
 

@@ -17,7 +17,6 @@ namespace com.beltelor.CalroRa.Functional {
     public static Either<L, R> Left(L l) => new Either<L, R>(false, l, default(R));
     public static Either<L, R> Right(R r) => new Either<L, R>(true, default(L), r);
 
-    public bool isLeft => !isRight;
     public Option<L> leftValue => isRight ? Option<L>.None : new Option<L>(left);
     public Option<R> rightValue => isRight ? new Option<R>(right) : Option<R>.None;
     public L leftOrThrow => isRight ? throw new InvalidOperationException($"leftOrThrow on {this}") : left;

@@ -1,7 +1,4 @@
 // The library's callback delegates, in the global namespace so every file sees them.
-public delegate void Act();
 public delegate void Act<in A>(A a);
-public delegate void Act<in A, in B>(A a, B b);
 public delegate R Fn<out R>();
 public delegate R Fn<in A, out R>(A a);
-public delegate R Fn<in A, in B, out R>(A a, B b);

@@ -28,8 +28,6 @@ namespace com.beltelor.CalroRa.Functional {
     public bool Equals(Option<A> o) => isSome == o.isSome && (!isSome || EqualityComparer<A>.Default.Equals(value, o.value));
     public override bool Equals(object o) => o is Option<A> && Equals((Option<A>) o);
     public override int GetHashCode() => isSome ? EqualityComparer<A>.Default.GetHashCode(value) * 31 + 1 : 0;
-    public static bool operator ==(Option<A> a, Option<A> b) => a.Equals(b);
-    public static bool operator !=(Option<A> a, Option<A> b) => !a.Equals(b);
     public override string ToString() => isSome ? $"Some({value})" : "None";
   }
 }

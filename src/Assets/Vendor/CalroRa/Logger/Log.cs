@@ -19,10 +19,8 @@ namespace com.beltelor.CalroRa.Logger {
 
     // Debug output that release builds keep.
     public static void rdebug(string msg) => UnityEngine.Debug.Log($"[DEBUG] {msg}");
-    public static void debug(string msg) => UnityEngine.Debug.Log($"[DEBUG] {msg}");
     public static void info(string msg) => UnityEngine.Debug.Log($"[INFO] {msg}");
     public static void warn(string msg) => UnityEngine.Debug.LogWarning($"[WARN] {msg}");
-    public static void error(string msg) => UnityEngine.Debug.LogError($"[ERROR] {msg}");
 
     class DefaultLog : ILog {
       public bool isInfo => Log.isInfo;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 namespace com.beltelor.CalroRa.Reactive {
   public interface ISubscription {
     void unsubscribe();
-    bool isSubscribed { get; }
   }
 
   public interface IObservable<out A> {
@@ -19,7 +18,6 @@ namespace com.beltelor.CalroRa.Reactive {
     class Sub : ISubscription {
       public Act<A> onEvent;
       public Observable<A> owner;
-      public bool isSubscribed => onEvent != null;
 
       public void unsubscribe() {
         if (onEvent == null) return;

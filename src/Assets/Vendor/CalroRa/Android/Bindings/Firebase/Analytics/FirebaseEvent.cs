@@ -34,7 +34,6 @@ namespace com.beltelor.CalroRa.Android.Bindings.Firebase.Analytics {
       new Dictionary<string, OneOf<string, long, double>>();
 
     public static OneOf<string, long, double> param(long value) => new OneOf<string, long, double>(value);
-    public static OneOf<string, long, double> param(double value) => new OneOf<string, long, double>(value);
 
     // Left holds every error found.
     public static Either<ImmutableList<string>, FirebaseEvent> a(string name, IDictionary<string, OneOf<string, long, double>> ps) {
