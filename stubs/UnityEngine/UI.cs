@@ -41,22 +41,20 @@ namespace UnityEngine.UI {
     public abstract void ModifyMesh(VertexHelper vh);
   }
 
+  // The mesh as a triangle stream, three vertices per triangle.
   public class VertexHelper {
     readonly List<UIVertex> verts = new List<UIVertex>();
-    readonly List<int> indices = new List<int>();
 
-    public void Clear() { verts.Clear(); indices.Clear(); }
-
-    // Clears the stream, then one vertex per index.
+    // Clears the stream, then fills it with the mesh's vertices.
     public void GetUIVertexStream(List<UIVertex> stream) {
       stream.Clear();
-      foreach (var i in indices) stream.Add(verts[i]);
+      stream.AddRange(verts);
     }
 
-    // Replaces the contents: vertex i gets index i.
+    // Replaces the contents.
     public void AddUIVertexTriangleStream(List<UIVertex> verts) {
-      Clear();
-      for (var i = 0; i < verts.Count; i++) { this.verts.Add(verts[i]); indices.Add(i); }
+      this.verts.Clear();
+      this.verts.AddRange(verts);
     }
   }
 }

@@ -33,8 +33,8 @@ namespace com.beltelor.CalroRa.Configuration {
             : Either<string, IConfig>.Left($"config root is not an object: {doc.RootElement.ValueKind}");
         }
       }
-      catch (JsonException e) { return Either<string, IConfig>.Left(e.Message); }
-      catch (ArgumentException e) { return Either<string, IConfig>.Left(e.Message); }
+      // ArgumentException: an object gives one key twice.
+      catch (Exception e) when (e is JsonException || e is ArgumentException) { return Either<string, IConfig>.Left(e.Message); }
     }
 
     static object convert(JsonElement e) {
