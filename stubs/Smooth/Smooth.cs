@@ -4,13 +4,16 @@ using System.Collections.Generic;
 namespace Smooth.Pools {
   public class Pool<T> {
     readonly System.Func<T> create;
-    public Pool(System.Func<T> create) { this.create = create; }
-    // Nothing is given back to the pool here, so each borrow creates a new value.
-    public T Borrow() => create();
+    readonly System.Action<T> reset;
+    readonly Stack<T> free = new Stack<T>();
+    public Pool(System.Func<T> create, System.Action<T> reset) { this.create = create; this.reset = reset; }
+    // Hands out a released value when there is one, else a new one.
+    public T Borrow() => free.Count > 0 ? free.Pop() : create();
+    public void Release(T value) { reset(value); free.Push(value); }
   }
 
   public static class ListPool<T> {
-    public static Pool<List<T>> Instance { get; } = new Pool<List<T>>(() => new List<T>());
+    public static Pool<List<T>> Instance { get; } = new Pool<List<T>>(() => new List<T>(), l => l.Clear());
   }
 }
 

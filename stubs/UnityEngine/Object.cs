@@ -63,6 +63,9 @@ namespace UnityEngine {
       var pairs = new List<(Component, Component)>();
       var root = cloneGO(src, null, map, pairs);
       root.name = src.name + "(Clone)";
+      // A clone made without a parent stands where the original stands in the world.
+      root.transform.localPosition = src.transform.position;
+      root.transform.localRotation = src.transform.rotation;
       foreach (var (a, b) in pairs) copyFields(a, b, a.GetType(), map);
       GameObject.changed(root, true);
       return (T) map[original];

@@ -51,10 +51,9 @@ namespace UnityEngine.UI {
       stream.AddRange(verts);
     }
 
-    // Replaces the contents.
-    public void AddUIVertexTriangleStream(List<UIVertex> verts) {
-      this.verts.Clear();
-      this.verts.AddRange(verts);
-    }
+    public void Clear() => verts.Clear();
+
+    // Appends the triangles to the mesh's.
+    public void AddUIVertexTriangleStream(List<UIVertex> verts) => this.verts.AddRange(verts);
   }
 }

@@ -34,6 +34,12 @@ public class EngineComponentsTests : GameTest {
     Assert.Equal("(5.0, 3.0, 0.0)", ((v[30] + v[31]) * 0.5f).ToString());
     Assert.Null(bare.GetComponent<MeshFilter>().sharedMesh);
     Assert.Contains("Log: [INFO] Body not assigned to bridge: Bridge", logs);
+    // Copies of a body under a moved parent start where the body stood.
+    var moved = new DemoScene().rope;
+    moved.transform.localPosition = new Vector3(4, 1, 0);
+    moved.body.transform.localPosition = new Vector3(1, 0, 0);
+    frames(1);
+    Assert.All(moved.GetComponentsInChildren<Rigidbody2D>(), l => Assert.Equal("(1.0, 0.0, 0.0)", l.transform.localPosition.ToString()));
   }
 
   [Fact]

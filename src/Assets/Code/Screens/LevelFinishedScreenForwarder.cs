@@ -19,6 +19,7 @@ namespace Assets.Code.Screens {
     /// Starts false. Every value is copied onto the current screen once initScreen has run.
     /// </summary>
     public IRxRef<bool> availableIncentive = new RxRef<bool>(false);
+    ISubscription incentiveSubscription;
 
     protected Subject<Promise<Option<Future<bool>>>> _showIncentivized = 
       new Subject<Promise<Option<Future<bool>>>>();
@@ -37,7 +38,8 @@ namespace Assets.Code.Screens {
     protected override void initScreen() {
       currentScreen.showInterstitial.subscribe(_showInterstitial.push);
       currentScreen.showIncentivized.subscribe(_showIncentivized.push);
-      availableIncentive.subscribe((bool value) => {
+      incentiveSubscription?.unsubscribe();
+      incentiveSubscription = availableIncentive.subscribe((bool value) => {
         currentScreen.availableIncentive.value = value;
       });
     }

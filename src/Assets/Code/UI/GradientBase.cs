@@ -21,7 +21,9 @@ namespace Assets.Code.UI {
 			var vertexList = ListPool<UIVertex>.Instance.Borrow();
 			vh.GetUIVertexStream(vertexList);
 			ModifyVertices(vertexList);
+			vh.Clear();
 			vh.AddUIVertexTriangleStream(vertexList);
+			ListPool<UIVertex>.Instance.Release(vertexList);
 		}
 	}
 }

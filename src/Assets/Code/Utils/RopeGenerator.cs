@@ -271,9 +271,9 @@ namespace Assets.Code.Utils
                     }
                 }
 
-                // Passing false keeps the local position, so copies start at the template's local
-                // pose under the same parent.
-                go.transform.SetParent(body.transform.parent, false);
+                // Passing true keeps the world position the copy was made at, so copies start at
+                // the template's local pose under the same parent.
+                go.transform.SetParent(body.transform.parent, true);
                 previous = go;
             }
         }

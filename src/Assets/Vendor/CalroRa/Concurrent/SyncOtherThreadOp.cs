@@ -26,6 +26,10 @@ namespace Assets.Vendor.CalroRa.Concurrent {
     }
 
     public A execute() {
+      // A late signal, error or result of an earlier call is dropped.
+      evt.Reset();
+      completedException = null;
+      result = default(A);
       // Either callback runs on the executor's thread. It stores its outcome and then wakes the
       // waiter.
       executor.execute(
