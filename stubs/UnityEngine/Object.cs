@@ -63,9 +63,6 @@ namespace UnityEngine {
       var pairs = new List<(Component, Component)>();
       var root = cloneGO(src, null, map, pairs);
       root.name = src.name + "(Clone)";
-      // A clone made without a parent stands where the original stands in the world.
-      root.transform.localPosition = src.transform.position;
-      root.transform.localRotation = src.transform.rotation;
       foreach (var (a, b) in pairs) copyFields(a, b, a.GetType(), map);
       GameObject.changed(root, true);
       return (T) map[original];
@@ -74,8 +71,9 @@ namespace UnityEngine {
     static GameObject cloneGO(GameObject s, Transform parent, Dictionary<Object, Object> map, List<(Component, Component)> pairs) {
       var c = new GameObject(s.name) { _active = s._active, tag = s.tag, layer = s.layer };
       Transform st = s.transform, ct = c.transform;
-      ct.localPosition = st.localPosition;
-      ct.localRotation = st.localRotation;
+      // The root clone has no parent and stands where the original stands in the world.
+      ct.localPosition = parent == null ? st.position : st.localPosition;
+      ct.localRotation = parent == null ? st.rotation : st.localRotation;
       ct.localScale = st.localScale;
       if (parent != null) { ct._parent = parent; parent.children.Add(ct); }
       map[s] = c;
