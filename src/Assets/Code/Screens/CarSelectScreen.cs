@@ -183,12 +183,12 @@ namespace Assets.Code.Screens {
       analytics.report(new AE_UIButtonClick("Random car button"));
 
       // only those that are unlocked
-      var idk =
+      var unlockedCars =
         cars
         .Select((m, idx) => F.t(m, idx))
         .Where(t => t._1.isUnlocked.value)
         .ToImmutableArray();
-      var maybeT = idk.random();
+      var maybeT = unlockedCars.random();
       if (maybeT.isEmpty && Log.isWarn) Log.warn($"Can't pick random car in {nameof(CarSelectScreen)}#{nameof(playRandomCar)} - no unlocked cars!");
       foreach (var t in maybeT) {
         var car = t._1;

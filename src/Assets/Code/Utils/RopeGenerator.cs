@@ -174,25 +174,25 @@ namespace Assets.Code.Utils
         ) {
             Vector2 prevCur = prev - cur;
             float magPrevCur = prevCur.magnitude;
-            Vector2 temp1 = (new Vector2(-prevCur.y, prevCur.x)) * (dist / magPrevCur);
+            Vector2 prevOffset = (new Vector2(-prevCur.y, prevCur.x)) * (dist / magPrevCur);
 
             Vector2 curNext = cur - next;
-            float magIJ = curNext.magnitude;
-            Vector2 temp2 = (new Vector2(-curNext.y, curNext.x)) * (dist / magIJ);
+            float magCurNext = curNext.magnitude;
+            Vector2 nextOffset = (new Vector2(-curNext.y, curNext.x)) * (dist / magCurNext);
 
-            float crossIandIminusj = crossProduct(curNext, prevCur);
+            float cross = crossProduct(curNext, prevCur);
             // A normalised cross product below 0.05 means the angle between the segments is
             // roughly under 3 degrees.
-            if ((Mathf.Abs(crossIandIminusj)) / (magIJ * magPrevCur) < LINES_PARALLEL_EPS) {
-                res1 = cur + temp2;
-                res2 = cur - temp2;
+            if ((Mathf.Abs(cross)) / (magCurNext * magPrevCur) < LINES_PARALLEL_EPS) {
+                res1 = cur + nextOffset;
+                res2 = cur - nextOffset;
             } else {
-                float mu = (crossProduct(temp1 - temp2, prevCur)) / crossIandIminusj;
+                float mu = (crossProduct(prevOffset - nextOffset, prevCur)) / cross;
 
-                Vector2 temp4 = temp2 + curNext * mu;
+                Vector2 mitreOffset = nextOffset + curNext * mu;
 
-                res1 = cur + temp4;
-                res2 = cur - temp4;
+                res1 = cur + mitreOffset;
+                res2 = cur - mitreOffset;
             }
         }
 
@@ -205,10 +205,10 @@ namespace Assets.Code.Utils
             ref Vector3 res1, ref Vector3 res2
         ) {
             Vector2 prevCur = prev - cur;
-            Vector2 temp1 = (new Vector2(-prevCur.y, prevCur.x)).normalized * dist;
+            Vector2 offset = (new Vector2(-prevCur.y, prevCur.x)).normalized * dist;
 
-            res1 = cur + temp1;
-            res2 = cur - temp1;
+            res1 = cur + offset;
+            res2 = cur - offset;
         }
 
         /// <summary>
