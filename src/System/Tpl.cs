@@ -40,8 +40,7 @@ namespace System {
         public int CompareTo(Tpl<P1> other) {
             // Ordering uses the standard Comparer<P1>.Default, not EqComparer, so P1 needs a
             // default ordering or the comparison throws at run time.
-            var cmp = Comparer<P1>.Default.Compare(_1, other._1); 
-            return cmp;
+            return Comparer<P1>.Default.Compare(_1, other._1);
         }
 
         public static bool operator ==(Tpl<P1> lhs, Tpl<P1> rhs) { return lhs.Equals(rhs);  }

@@ -69,8 +69,6 @@ namespace Assets.Code.Utils
             // Allocate geometry memory
             vertices = new Vector3[vertexCount];
             int[] triangles = new int[triangleCount * 3];
-            // uv is allocated but never given to the mesh.
-            Vector2[] uv = new Vector2[vertexCount];
 
             // Generate the geometry
             fillVertices(vertices);

@@ -40,15 +40,14 @@ namespace Assets.Code.Screens.Forwarded
 
             // The static list is reused so each call allocates nothing. It is cleared afterwards,
             // which keeps it from holding on to elements of a destroyed screen.
-            var tmpList = list;
             // Passing true also picks up inactive children, so hidden elements get their world
             // too.
-            GetComponentsInChildren(true, tmpList);
-            foreach (var screenElement in tmpList)
+            GetComponentsInChildren(true, list);
+            foreach (var screenElement in list)
             {
                 screenElement.init(world);
             }
-            tmpList.Clear();
+            list.Clear();
         }
 
         static readonly List<IScreenElement> list = new List<IScreenElement>();

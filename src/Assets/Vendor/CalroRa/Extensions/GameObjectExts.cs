@@ -6,8 +6,8 @@ using UnityEngine;
 namespace com.beltelor.CalroRa.Extensions {
   public static class GameObjectExts {
     public static A EnsureComponent<A>(this GameObject go) where A : Component {
-      Component c = go.GetComponent<A>();
-      return c != null ? (A) c : go.AddComponent<A>();
+      var c = go.GetComponent<A>();
+      return c != null ? c : go.AddComponent<A>();
     }
 
     // One Unit per UI click on the object.

@@ -83,17 +83,11 @@ namespace com.beltelor.LORVARELGame.Services {
       string geocodingUrl, Duration geocodingTimeout
     ) {
       // The request starts here, when the future is built, not when the result is first read.
-      var fWWW = 
-        ASync.wwwFuture(new UnityEngine.WWW(geocodingUrl));
-
-      return fWWW
+      return ASync.wwwFuture(new UnityEngine.WWW(geocodingUrl))
         .map(
           wwwE => wwwE.fold(
             err => Either<GeocodingError, GeocoderServiceResult>.Left(new GeocodingWWWError(err)),
-            www => {
-              var parsedE = parseResponse(geocodingUrl, www.text);
-              return parsedE.mapLeft(a => (GeocodingError) a);
-            }
+            www => parseResponse(geocodingUrl, www.text).mapLeft(a => (GeocodingError) a)
           )
         )
         .timeout(geocodingTimeout, () => new GeocodingExpired(geocodingUrl, geocodingTimeout))
